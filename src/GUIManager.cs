@@ -205,7 +205,7 @@ public class GUIManager : MonoBehaviour
 	{
 		Reset();
 		//Main Menu
-		if(Main.Instance.mainstate == Main.MainStates.MAINMENU)
+		if(Main.Instance.mainstate == Main.MainStates.MENU)
 		{
 			// road and fuel are not touched by Reset, so states that skip them keep whatever the
 			// last state set.

@@ -76,7 +76,7 @@ public class LevelManager : MonoBehaviour {
 			lastenemy = randomenemy;
 			// Pre-creates four pooled enemies off to the side at x+100 so early waves can reuse
 			// them.
-			heremy.Add((Instantiate(enemys[i],new Vector3(position.x+100,position.y,position.z), Quaternion.identity) as GameObject).GetComponent<Enemy>());
+			heremy.Add((Instantiate(enemys[randomenemy],new Vector3(position.x+100,position.y,position.z), Quaternion.identity) as GameObject).GetComponent<Enemy>());
 		}
 		for(index=0;index<2;index++)
 		{
@@ -142,18 +142,18 @@ public class LevelManager : MonoBehaviour {
 					// Sets the spawn interval to half the ln-scaled value. With 0 coins: 2.25/2 =
 					// 1.125 s. With 50 coins: (2.25 - 0.40*ln 2)/2 ≈ 0.986 s. More coins give
 					// faster waves.
-					sptimer = ((2.25f - 0.40f*Mathf.Log(1 + PlayerCar.Instance.Coins / 50.0f, EulerNumber))/2);
+					sptimer = ((2.25f - 0.40f*Mathf.Log(1 + Player.Instance.Coins / 50.0f, EulerNumber))/2);
 					sptimed=0;
 				}
 				// The run ends once CheckTime reaches -1 or below. The score is stored before the
 				// state changes elsewhere.
-				if(PlayerCar.Instance.CheckTime<=-1)
+				if(Player.Instance.CheckTime<=-1)
 				{
 					levelstate = LevelStates.GAMEOVER;
-					Preferences.Instance.InsertScore (PlayerCar.Instance.Coins);
+					Preferences.Instance.InsertScore (Player.Instance.Coins);
 					Preferences.Instance.SaveConfigs();
 					if(!Main.Instance.singlePlayer){
-						NextPeerManager.NextPeer_OnDeath(PlayerCar.Instance.Coins);
+						NextPeerManager.NextPeer_OnDeath(Player.Instance.Coins);
 					}else{
 						if(Preferences.Instance.noadd!=1)
 						{
@@ -161,13 +161,13 @@ public class LevelManager : MonoBehaviour {
 						}
 						Main.Instance.mainstate = Main.MainStates.GAMEOVER;
 					}
-				}else if(!overClock&&PlayerCar.Instance.CheckTime<=3)
+				}else if(!overClock&&Player.Instance.CheckTime<=3)
 				{
 					overClock=true;
 					randomarray = Random.Range (0,callArray.Length);
 					i =  Random.Range(0,callArray[randomarray].addcall_position.Length);
 					CallClockOn(new Vector3(callArray[randomarray].addcall_position[i],0,spawndistance));
-				}else if(PlayerCar.Instance.CheckTime>3)
+				}else if(Player.Instance.CheckTime>3)
 				{
 					overClock=false;
 				}
@@ -274,7 +274,7 @@ public class LevelManager : MonoBehaviour {
 				// Enemy speed grows with ln(1 + coins/50). With 0 coins the base is 4; with 50
 				// coins it is about 6.08. The base is then scaled by a random factor between
 				// enemySpeedMin and enemySpeedMax.
-				speed = (4 + 3*Mathf.Log(1 + PlayerCar.Instance.Coins / 50.0f, EulerNumber)) * Random.Range (enemySpeedMin,enemySpeedMax);
+				speed = (4 + 3*Mathf.Log(1 + Player.Instance.Coins / 50.0f, EulerNumber)) * Random.Range (enemySpeedMin,enemySpeedMax);
 				position = new Vector3(callArray[randomarray].enemy_position[i],0,spawndistance);
 				int j=0;
 				for(index=0;index<heremy.Count;index++)
@@ -298,7 +298,7 @@ public class LevelManager : MonoBehaviour {
 
 				// With 0 coins this is 2.25 s; with 50 coins it is about 1.97 s. It resets the
 				// add-on interval for the next frames of Update.
-				spawntimer = 2.25f - 0.40f*Mathf.Log ( 1 + PlayerCar.Instance.Coins / 50.0f, EulerNumber);
+				spawntimer = 2.25f - 0.40f*Mathf.Log ( 1 + Player.Instance.Coins / 50.0f, EulerNumber);
 			}
 		}
 	}

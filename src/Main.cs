@@ -82,20 +82,51 @@ public class Main : MonoBehaviour
 
 	void Update ()
 	{
+		GUIManager gui = GUIManager.Instance;
+		InputManager input = InputManager.Instance;
 		switch (mainstate) {
 		case MainStates.MENU:
 				SoundManager.Instance.PlayMenu();
+				if (input.GetTouchOn (gui.GUI_MainMenu_Start))
+					mainstate = MainStates.GAME;
+				else if (input.GetTouchOn (gui.GUI_MainMenu_Settings))
+					mainstate = MainStates.SETTINGS;
+				else if (input.GetTouchOn (gui.GUI_MainMenu_Leaderboard))
+					mainstate = MainStates.SCORE;
 				break;
 		case MainStates.SETTINGS:
 				SoundManager.Instance.PlayMenu ();
+				if (input.GetTouchOn (gui.GUI_Settings_Rate))
+					Application.OpenURL (URL_RATE);
+				else if (input.GetTouchOn (gui.GUI_Settings_Instruc))
+					mainstate = MainStates.TUTORIAL;
+				else if (input.GetTouchOn (gui.GUI_Settings_Back))
+					mainstate = MainStates.MENU;
+				else if (input.GetTouchOn (gui.GUI_Settings_MUSICON.pixelInset)) {
+					// MUSICON and MUSICOFF share one rect.
+					Preferences.Instance.musicEnabled = !Preferences.Instance.musicEnabled;
+					Preferences.Instance.SaveConfigs ();
+				}
 				break;
 		case MainStates.TUTORIAL:
+				if (input.GetTouchOn (gui.GUI_TutorialButton))
+					mainstate = MainStates.SETTINGS;
 				break;
 		case MainStates.GAME:
 				SoundManager.Instance.PlayLevel ();
+				if (input.GetTouchOn (gui.GUI_MenuReturn.pixelInset))
+					mainstate = MainStates.MENU;
 				break;
 		case MainStates.GAMEOVER:
 				SoundManager.Instance.PlayMenu ();
+				if (input.GetTouchOn (gui.GUI_GameOver_Back))
+					mainstate = MainStates.MENU;
+				else if (input.GetTouchOn (gui.GUI_GameOver_TRYAGAIN))
+					mainstate = MainStates.GAME;
+				break;
+		case MainStates.SCORE:
+				if (input.GetAnyTouch ())
+					mainstate = MainStates.MENU;
 				break;
 		}
 	}
