@@ -60,10 +60,11 @@ namespace UnityEngine
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
 					object value = f.GetValue(c);
+					int part = value is Component component ? components.IndexOf(component) : -1;
 					if (value == this)
 						f.SetValue(c, copy);
-					else if (value is Component part && components.Contains(part))
-						f.SetValue(c, copy.components[components.IndexOf(part)]);
+					else if (part >= 0)
+						f.SetValue(c, copy.components[part]);
 				}
 			return copy;
 		}

@@ -10,9 +10,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 640;
-		public static int height = 960;
-		public static int sleepTimeout;
+		public static int width, height, sleepTimeout;
 	}
 
 	public class Camera : Behaviour
