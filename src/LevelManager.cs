@@ -111,7 +111,7 @@ public class LevelManager : MonoBehaviour {
 					batteryStartTime=0;
 				}
 				if (Time.time - powUpTimeStart > powUpTime && add_powerUp.Count != 0) {
-					Instantiate (add_powerUp [Random.Range (0, add_powerUp.Count - 1)], position, Quaternion.identity);
+					Instantiate (add_powerUp [Random.Range (0, add_powerUp.Count)], position, Quaternion.identity);
 					// Each power-up adds 1 to 4 s to the next window, so power-ups grow rarer over
 					// a run.
 					powerUpExtraTime += (float)Random.Range (1, 5);
@@ -163,10 +163,14 @@ public class LevelManager : MonoBehaviour {
 					}
 				}else if(!overClock&&Player.Instance.CheckTime<=3)
 				{
-					overClock=true;
 					randomarray = Random.Range (0,callArray.Length);
-					i =  Random.Range(0,callArray[randomarray].addcall_position.Length);
-					CallClockOn(new Vector3(callArray[randomarray].addcall_position[i],0,spawndistance));
+					// A layout with no add-on positions drops no clock; the next frame picks again.
+					if(callArray[randomarray].addcall_position.Length>0)
+					{
+						overClock=true;
+						i =  Random.Range(0,callArray[randomarray].addcall_position.Length);
+						CallClockOn(new Vector3(callArray[randomarray].addcall_position[i],0,spawndistance));
+					}
 				}else if(Player.Instance.CheckTime>3)
 				{
 					overClock=false;
@@ -191,12 +195,12 @@ public class LevelManager : MonoBehaviour {
 	public void CallAddOn(Vector3 position)
 	{
 		addcall++;
-		coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count-1)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
+		coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
 		if(addcall>=3)
 		{
 			if(addon>=12)
 			{
-				coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count-1)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
+				coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
 				addon=0;
 			}else if(addon%5==0)
 			{

@@ -121,4 +121,36 @@ public class RunTests : SceneTest
 		Assert.Contains(Engine.scene, o => o.name == "Bullet");
 		Assert.True(SoundManager.Instance.ShootFX.isPlaying);
 	}
+
+	[Fact]
+	public void EveryZombieAndPowerUpKindComesInALongRun()
+	{
+		Player player = StartRun();
+		LevelManager.Instance.add_powerUp.Add(new GameObject("Spare").AddComponent<PowerUp>().gameObject);
+		for (int second = 0; second < 600; second++)
+		{
+			player.CheckTime = 30;
+			Example.Run("wait 1");
+		}
+		Assert.Contains(Engine.scene, o => o.name == "Runner");
+		Assert.Contains(Engine.scene, o => o.name == "Spare");
+	}
+
+	[Fact]
+	public void LowFuelDropsAClockOnceALayoutHasAddOnPositions()
+	{
+		Player player = StartRun();
+		CallArray[] layouts = LevelManager.Instance.callArray;
+		float[][] positions = layouts.Select(l => l.addcall_position).ToArray();
+		foreach (CallArray layout in layouts)
+			layout.addcall_position = new float[0];
+		player.CheckTime = 3.1f;
+		Example.Run("wait 0.5");
+		bool Dropped() => Engine.scene.Any(o => o.GetComponent<PowerUp>() is PowerUp p && p.type == PowerUp.PowerUpTypes.CLOCK && p.isActive && p.transform.position.z > 15);
+		Assert.False(Dropped());
+		for (int l = 0; l < layouts.Length; l++)
+			layouts[l].addcall_position = positions[l];
+		Example.Run("wait 0.05");
+		Assert.True(Dropped());
+	}
 }
