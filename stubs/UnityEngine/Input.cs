@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum KeyCode { Return, Space, LeftArrow, RightArrow, A, D }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 
 	public struct Touch
 	{
