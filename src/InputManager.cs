@@ -146,12 +146,12 @@ public class InputManager : MonoBehaviour
 		return touchon;
 	}
 
-	public bool GetRightPressed()
+	public bool GetLeftPressed()
 	{
 		return (buttonLeftPressed || ALTbuttonLeftPressed);
 	}
 
-	public bool GetLeftPressed()
+	public bool GetRightPressed()
 	{
 		return (buttonRightPressed || ALTbuttonRightPressed);
 	}

@@ -156,11 +156,11 @@ public class Player : MonoBehaviour {
             }
             else
             {
-                if (InputManager.Instance.GetLeftPressed() == true)
+                if (InputManager.Instance.GetRightPressed() == true)
                 {
                     linearVector.x += torqueAcceleration * Time.deltaTime;
                 }
-                else if (InputManager.Instance.GetRightPressed() == true)
+                else if (InputManager.Instance.GetLeftPressed() == true)
                 {
                     linearVector.x -= torqueAcceleration * Time.deltaTime;
                 }
