@@ -103,13 +103,13 @@ public class Player : MonoBehaviour {
     }
     void PlayAnim()
     {
-        animationObject.gameObject.GetComponent<Animation>().animation.PlayQueued("walk");
+        animationObject.GetComponent<Animation>().PlayQueued("walk");
     }
 	// Update is called once per frame
 	void Update () {
         if (LevelManager.Instance.levelstate == LevelManager.LevelStates.GAME)
         {
-            if (animationObject.gameObject.GetComponent<Animation>().animation.IsPlaying("standandfire"))
+            if (animationObject.GetComponent<Animation>().IsPlaying("standandfire"))
             {
                 firing = true;
             }
@@ -122,19 +122,19 @@ public class Player : MonoBehaviour {
             if (Time.time - bulletanimtime > 0.35f && bulletanimtime!= 0)
             {
                 bulletanimtime = 0;
-                GameObject bul = (GameObject)GameObject.Instantiate(bullet, bulletPos.transform.position, Quaternion.identity);
+                GameObject.Instantiate(bullet, bulletPos.transform.position, Quaternion.identity);
                 SoundManager.Instance.Shoot();
             }
             if (Input.GetKeyDown(KeyCode.Space) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
             {
-                animationObject.gameObject.GetComponent<Animation>().animation.Play("standandfire");
+                animationObject.GetComponent<Animation>().Play("standandfire");
                 // A tap while a shot is already pending fires at once and restarts the 0.35 second
                 // delay, so the pending shot still follows later.
                 if (bulletanimtime != 0)
                 {
                     SoundManager.Instance.Shoot();
                     bulletanimtime = Time.time;
-                    GameObject bul = (GameObject)GameObject.Instantiate(bullet, bulletPos.transform.position, Quaternion.identity);
+                    GameObject.Instantiate(bullet, bulletPos.transform.position, Quaternion.identity);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ public class Player : MonoBehaviour {
         else if (LevelManager.Instance.levelstate == LevelManager.LevelStates.GAMEOVER)
         {
             StopCarSound();
-            Destroy(gameObject); ;
+            Destroy(gameObject);
         }
 
 

@@ -31,7 +31,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject(string name)
 		{
@@ -74,7 +73,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
