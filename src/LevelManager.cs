@@ -114,7 +114,7 @@ public class LevelManager : MonoBehaviour {
 					Instantiate (add_powerUp [Random.Range (0, add_powerUp.Count)], position, Quaternion.identity);
 					// Each power-up adds 1 to 4 s to the next window, so power-ups grow rarer over
 					// a run.
-					powerUpExtraTime += (float)Random.Range (1, 5);
+					powerUpExtraTime += Random.Range (1, 5);
 					powUpTimeStart = Time.time;
 					powUpTime = Random.Range (20.0f + powerUpExtraTime, 30.0f + powerUpExtraTime);
 				}	if (Time.time - coinTimeStart > 3.0f) {
