@@ -45,10 +45,10 @@ public class LevelManager : MonoBehaviour {
 	public float batteryStartTime;
 	public float enemySpeedMin;
 	public float enemySpeedMax;
-	List<Enemy> heremy;
-	List<PowerUp> coins;
+	List<Enemy> enemyPool;
+	List<PowerUp> zombies;
 	List<PowerUp> clocks;
-	List<PowerUp> sacks;
+	List<PowerUp> addOnClocks;
 	void Awake(){
 		coinTimeStart=Time.time;
 		addon=0;
@@ -56,10 +56,10 @@ public class LevelManager : MonoBehaviour {
 		overClock=false;
 		instance = this;
 		position=new Vector3(50,0,0);
-		heremy=new List<Enemy>();
-		coins=new List<PowerUp>();
+		enemyPool=new List<Enemy>();
+		zombies=new List<PowerUp>();
 		clocks=new List<PowerUp>();
-		sacks=new List<PowerUp>();
+		addOnClocks=new List<PowerUp>();
 		for(int i=0;i<4;i++)
 		{
 			// Picks a random enemy type. If it repeats the last one, it steps to the next index
@@ -76,7 +76,7 @@ public class LevelManager : MonoBehaviour {
 			lastenemy = randomenemy;
 			// Pre-creates four pooled enemies off to the side at x+100 so early waves can reuse
 			// them.
-			heremy.Add((Instantiate(enemys[randomenemy],new Vector3(position.x+100,position.y,position.z), Quaternion.identity) as GameObject).GetComponent<Enemy>());
+			enemyPool.Add((Instantiate(enemys[randomenemy],new Vector3(position.x+100,position.y,position.z), Quaternion.identity) as GameObject).GetComponent<Enemy>());
 		}
 		for(index=0;index<2;index++)
 		{
@@ -190,37 +190,37 @@ public class LevelManager : MonoBehaviour {
 
 	/// <summary>
 	/// Every third call advances addon. At 12 an extra add-on is placed and the count resets. When
-	/// addon is 0, 5 or 10, a clock from the sacks pool is placed instead.
+	/// addon is 0, 5 or 10, a clock from the addOnClocks pool is placed instead.
 	/// </summary>
 	public void CallAddOn(Vector3 position)
 	{
 		addcall++;
-		coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
+		zombies.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
 		if(addcall>=3)
 		{
 			if(addon>=12)
 			{
-				coins.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
+				zombies.Add ((Instantiate(add_zombie[Random.Range(0,add_zombie.Count)],position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
 				addon=0;
 			}else if(addon%5==0)
 			{
 				hasCreated=false;
 				// Reuses an inactive pooled item first; a new one is instantiated only if none is
 				// free.
-				for(index=0;index<sacks.Count;index++)
+				for(index=0;index<addOnClocks.Count;index++)
 				{
-					if(!sacks[index].isActive)
+					if(!addOnClocks[index].isActive)
 					{
-						sacks[index].Activate(position);
+						addOnClocks[index].Activate(position);
 						hasCreated=true;
 						break;
 					}
 				}
 				if(!hasCreated)
 				{
-					sacks.Add((Instantiate(add_clock,position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
-					index = sacks.Count-1;
-					sacks[index].Activate(position);
+					addOnClocks.Add((Instantiate(add_clock,position, Quaternion.identity) as GameObject).GetComponent<PowerUp>());
+					index = addOnClocks.Count-1;
+					addOnClocks[index].Activate(position);
 				}
 			}
 			addcall=0;
@@ -281,23 +281,23 @@ public class LevelManager : MonoBehaviour {
 				speed = (4 + 3*Mathf.Log(1 + Player.Instance.Coins / 50.0f, EulerNumber)) * Random.Range (enemySpeedMin,enemySpeedMax);
 				position = new Vector3(callArray[randomarray].enemy_position[i],0,spawndistance);
 				int j=0;
-				for(index=0;index<heremy.Count;index++)
+				for(index=0;index<enemyPool.Count;index++)
 				{
-					// Probes random slots heremy.Count times, so an inactive enemy can be missed.
+					// Probes random slots enemyPool.Count times, so an inactive enemy can be missed.
 					// In that case a new one is instantiated and the pool grows.
-					j=Random.Range (0,heremy.Count);
-					if(!heremy[j].isActive)
+					j=Random.Range (0,enemyPool.Count);
+					if(!enemyPool[j].isActive)
 					{
-						heremy[j].Activate(position,speed);
+						enemyPool[j].Activate(position,speed);
 						hasCreated=true;
 						break;
 					}
 				}
 				if(!hasCreated)
 				{
-					heremy.Add((Instantiate(enemys[randomenemy],position, Quaternion.identity) as GameObject).GetComponent<Enemy>());
-					index = heremy.Count-1;
-					heremy[index].Activate(position,speed);
+					enemyPool.Add((Instantiate(enemys[randomenemy],position, Quaternion.identity) as GameObject).GetComponent<Enemy>());
+					index = enemyPool.Count-1;
+					enemyPool[index].Activate(position,speed);
 				}
 
 				// With 0 coins this is 2.25 s; with 50 coins it is about 1.97 s. It resets the
