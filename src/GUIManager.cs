@@ -189,7 +189,6 @@ public class GUIManager : MonoBehaviour
 		GUI_Settings_Tutorial.enabled = false;
 		
 		GUI_Coin.enabled = false;
-		GUI_Coin.enabled = false;
 		GUI_GXCoin.enabled = false;
 		GUI_MenuReturn.enabled = false;
 		GameOver.SetActive(false);
