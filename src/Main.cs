@@ -24,8 +24,8 @@ public class Main : MonoBehaviour
 	void Awake ()
 	{
 		instance = this;
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on during play.
-		Screen.sleepTimeout=-1;
+		// Keeps the screen on during play.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		if(Application.platform==RuntimePlatform.Android)
 		{
 			// Android uses a larger orthographic size so more of the road is visible.

@@ -13,6 +13,11 @@ namespace UnityEngine
 		public static int width, height, sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public class Camera : Behaviour
 	{
 		public static Camera mainCamera = new Camera();
