@@ -146,7 +146,7 @@ public class Player : MonoBehaviour {
             PlayCarSound();
             TimeCheck();
             // Rebuilt every frame, so no sideways or falling speed carries over between frames.
-            linearVector = new Vector3(0, 0, 0);
+            linearVector = Vector3.zero;
 
             // Any non-zero tilt takes priority over the buttons.
             if (InputManager.Instance.GetAccelerometer() != 0)
